@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class LookAt : MonoBehaviour
+{
+    public LookAt() : base()
+    {
+    }
+    
+    public virtual void Update()
+    {
+        this.transform.LookAt(Teaget);
+    }
+    
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Collection_Background : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+}
