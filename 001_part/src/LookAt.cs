@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class LookAt : MonoBehaviour
 {
+    public Transform Teaget;
+    
     public LookAt() : base()
     {
     }

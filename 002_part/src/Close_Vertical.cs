@@ -77,7 +77,7 @@ public class Close_Vertical : CEffect
 					}
 					yield return null;
 				}
-				OnEffectStart();
+				OnEffectEnd();
 				break;
 			}
 			case EFFECTSTATE.CLOSE:

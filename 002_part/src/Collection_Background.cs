@@ -8,4 +8,14 @@ public class Collection_Background : MonoBehaviour {
 	{
 	
 	}
+
+	void OnFadout()
+	{
+		renderer.material.color = new Color(0.3f, 0.3f, 0.3f);
+	}
+
+	void OnFadIn()
+	{
+		renderer.material.color = Color.white;
+	}
 }
