@@ -8,7 +8,7 @@ using Xunit;
 // Boots the start's own scenes on the engine stand-in and plays typed commands, as `dotnet run` does.
 public static class Play
 {
-	public static readonly string Prefs = Path.Combine(Path.GetTempPath(), "claw-tests.prefs");
+	public static readonly string Prefs = Path.Combine(Path.GetTempPath(), "claw-tests-" + System.Environment.ProcessId + ".prefs");
 
 	// A fresh install: no save file.
 	public static void NewGame()

@@ -197,6 +197,7 @@ public class InAppPurchases : MonoBehaviour {
 		GameManager.Temp_Rect.y += fspace;
 
 		rect_cancel.y = GameManager.Temp_Rect.y;
+		GUI.enabled = !isWaitIAP;
 		//キャンセルボタン
 		if(GUI.Button( CFitScreen.GetFitScreen(rect_cancel,false) , string.Empty ,style_cancel ))
 		{

@@ -1,4 +1,5 @@
 // Plain stand-in for the Unity engine (no physics simulation, no renderer): immediate GUI that logs what it draws, textures, fonts.
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
@@ -68,11 +69,18 @@ namespace UnityEngine
 			Engine.Drawn.Add("label " + text + " " + Mathf.RoundToInt(position.x) + " " + Mathf.RoundToInt(position.y));
 		}
 
-		// True on the release frame when both the press and the release lie inside.
+		// Buttons that took the press: enabled, under the press point.
+		internal static List<string> hot = new List<string>();
+
+		// True on the release frame when an enabled button took the press and the release lies inside.
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			LogButton(position, text, style);
-			return enabled && Input.up && position.Contains(Input.pressX, Input.pressY) && position.Contains(Input.guiX, Input.guiY);
+			string name = LogButton(position, text, style);
+			if (enabled && Input.down && position.Contains(Input.pressX, Input.pressY))
+			{
+				hot.Add(name);
+			}
+			return enabled && Input.up && hot.Contains(name) && position.Contains(Input.guiX, Input.guiY);
 		}
 
 		// True on every frame the mouse is held inside.
@@ -96,11 +104,12 @@ namespace UnityEngine
 			Engine.Drawn.Add(line);
 		}
 
-		private static void LogButton(Rect r, string text, GUIStyle style)
+		private static string LogButton(Rect r, string text, GUIStyle style)
 		{
 			string name = style != null && (object)style.normal.background != null ? style.normal.background.name : text;
 			Engine.Drawn.Add("button " + name + " " + Nums(r) + (enabled ? "" : " disabled"));
 			Engine.buttons.Add(new Engine.DrawnButton { name = name, rect = r });
+			return name;
 		}
 
 		private static string Nums(Rect r)

@@ -71,12 +71,14 @@ namespace UnityEngine
 				prevX = x;
 				pressX = x;
 				pressY = y;
+				GUI.hot.Clear();
 			}
 		}
 
 		internal static void Clear()
 		{
 			guiX = guiY = prevX = pressX = pressY = 0f;
+			GUI.hot.Clear();
 			down = held = up = false;
 			key = KeyCode.None;
 		}
