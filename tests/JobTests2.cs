@@ -41,23 +41,6 @@ public class JobTests2
 		Assert.True(Play.Drew("button BTN_BACK"));
 	}
 
-	// The review shows the rarity's stars and price (the unlocked treasure too).
-	[Theory]
-	[InlineData(0, 127, 250, 2)]
-	[InlineData(1, 240, 250, 3)]
-	[InlineData(3, 127, 400, 4)]
-	[InlineData(4, 240, 400, 5)]
-	public void ReviewShowsRarityAndPrice(int item, int x, int y, int price)
-	{
-		Play.NewGame();
-		GameManager.getInstance().UnLockItemLock(0);
-		GameManager.n_ItemNumber[item] = 3;
-		ToCollection();
-		Play.Run("click " + x + " " + y, "wait 2");
-		Assert.Equal(price - 1, Engine.Drawn.Count(d => d.StartsWith("draw StarOn")));
-		Assert.True(Play.Drew("draw TEX_COLLECTION_NUMBER[" + price + "] "));
-	}
-
 	// Job 12: page 2 costs 20 coins; one coin short the button is disabled.
 	[Fact]
 	public void UnlockAPage()

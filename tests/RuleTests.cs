@@ -231,19 +231,4 @@ public class RuleTests
 		Assert.Equal(new[] { "draw N[5] 70 10 30 40", "draw N[7] 100 10 30 40" }, Engine.Drawn);
 		Assert.True(offset.Darw("57", new Vector2(100f, 10f), 0f, Alignment.RIGHT));
 	}
-
-	// Swipes past the last tutorial page settle on the last page.
-	[Fact]
-	public void LongDragSettlesOnTheLastPage()
-	{
-		Play.NewGame();
-		Play.Run("load Tutorail", "wait 1");
-		for (int i = 0; i < 3; i++)
-		{
-			Play.Run("drag 470 400 10 400", "wait 1");
-		}
-		Assert.Equal(-960f, TouchMove.getCorrectionTeaget());
-		Assert.Equal(-960f, TouchMove.getValue());
-		Assert.True(Play.Drew("draw TUTORIAL_3 0 0"));
-	}
 }

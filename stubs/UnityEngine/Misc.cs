@@ -114,11 +114,6 @@ namespace UnityEngine
 			return Data.ContainsKey(key);
 		}
 
-		public static void DeleteAll()
-		{
-			Data.Clear();
-		}
-
 		public static void Save()
 		{
 			List<string> lines = new List<string>();

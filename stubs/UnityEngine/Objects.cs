@@ -324,12 +324,6 @@ namespace UnityEngine
 		internal Vector3 local;
 		internal Vector3 fwd = new Vector3(0f, 0f, 1f);
 
-		public Vector3 localPosition
-		{
-			get { return local; }
-			set { local = value; }
-		}
-
 		public Vector3 position
 		{
 			get { return (object)parentT == null ? local : parentT.position + local; }
