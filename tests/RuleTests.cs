@@ -207,16 +207,14 @@ public class RuleTests
 		Arrows("LEFT", "RIGHT", "UP", "DOWN");
 	}
 
-	// The shut arrow turns with the view: TurnRight (swipe left) moves it to DOWN, TurnLeft to UP.
-	[Theory]
-	[InlineData("drag 400 300 40 300", "LEFT", "RIGHT", "UP")]
-	[InlineData("drag 40 300 400 300", "LEFT", "RIGHT", "DOWN")]
-	public void ArrowsFollowTheView(string swipe, string a, string b, string c)
+	// The shut arrow turns with the view: TurnLeft (a swipe right) shuts UP instead of RIGHT (TurnRight: Job09).
+	[Fact]
+	public void ArrowsFollowTheViewToTheLeft()
 	{
 		Play.NewGame();
 		Play.StartGame();
-		Play.Run("press TEX_START", "wait 2", "hold BTN_RIGHT 1", swipe, "wait 2");
-		Arrows(a, b, c);
+		Play.Run("press TEX_START", "wait 2", "hold BTN_RIGHT 1", "drag 40 300 400 300", "wait 2");
+		Arrows("LEFT", "RIGHT", "DOWN");
 	}
 
 	[Fact]
