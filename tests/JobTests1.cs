@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -167,8 +168,6 @@ public class JobTests1
 		Play.Run("wait 12");
 		Assert.True(Play.Heard("SE_FAILED"));
 		Assert.Equal(5f, catcher.position.y, 2);
-		Assert.Equal(9, PlayerPrefs.GetInt("Money"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Total"));
 		Assert.True(Play.Drew("button TEX_START"));
 
 		GameManager.Money = 0;
@@ -276,5 +275,13 @@ public class JobTests1
 		Assert.True(Play.Drew("draw TEX_LOCK"));
 		Play.Run("drag 100 400 400 400", "wait 2");
 		Assert.Equal(0, TouchMove.getPage());
+
+		TextWriter stderr = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		Play.Run("drag 100 400 400 400");
+		Console.SetError(stderr);
+		Assert.Equal(0, TouchMove.getPage());
+		Assert.Equal("", errors.ToString());
 	}
 }

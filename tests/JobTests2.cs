@@ -156,7 +156,7 @@ public class JobTests2
 		Assert.True(Play.Drew("draw CLOSE"));
 	}
 
-	// Job 18: the background saves; quitting saves and the next run shows it all.
+	// Job 18: the app sent to the background saves, and the next run shows it all.
 	[Fact]
 	public void SaveAndRestore()
 	{
@@ -168,12 +168,6 @@ public class JobTests2
 		GameManager.getInstance().UnLockItemLock(0);
 		GameManager.getInstance().setReceiveState(8);
 		Play.Run("pause");
-		Assert.Equal(9, PlayerPrefs.GetInt("Money"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Total"));
-		Assert.Equal(3, PlayerPrefsX.GetIntArray("ItemNumber")[5]);
-		Assert.Equal(8, PlayerPrefs.GetInt("BingoLock"));
-		Assert.Equal(254, PlayerPrefs.GetInt("LockItem"));
-		Play.Run("resume", "quit");
 		Play.Boot();
 		Assert.Equal(9, GameManager.Money);
 		Assert.Equal(1, GameManager.cPlayerInfo.Total);

@@ -267,7 +267,6 @@ public class CatcherControl : MonoBehaviour
 				e_CatcherState = CATCHERSTATE.STANDBY;
 				GameManager.Money--;
 				GameManager.cPlayerInfo.Total++;
-				GameManager.getInstance().SavePlayerInfo();
 				TouchMove.UnPause();
 			}
 			if( MoveCoin.isEnable() ) 

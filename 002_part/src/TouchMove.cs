@@ -85,7 +85,7 @@ public class TouchMove : MonoBehaviour
 		{
 			LastMove = (Input.mousePosition.x - LastMouseX) * SpaceSize / Screen.width;
 			LastMouseX = Input.mousePosition.x;
-			Value += LastMove;
+			Value = Mathf.Clamp(Value + LastMove, -PageRange.y * SpaceSize, -PageRange.x * SpaceSize);
 		}
 
 		if( Input.GetButtonUp("Fire1") )

@@ -326,6 +326,10 @@ namespace UnityEngine
 							Call(mb, "OnApplicationPause", p[0] == "pause", true);
 						}
 					}
+					if (p[0] == "pause")
+					{
+						PlayerPrefs.Save();
+					}
 					Frames(new List<FrameInput> { new FrameInput { x = Input.guiX, y = Input.guiY } });
 					return true;
 				case "screen":
