@@ -174,6 +174,16 @@ public class JobTests1
 		Play.Run("wait 0.1");
 		Assert.True(Play.Drew("draw MSG_NOMONEY"));
 		Assert.False(Play.Drew("button TEX_START"));
+
+		// Two prizes touch the claw and one leaves: the other still stops it at once.
+		GameManager.Money = 1;
+		Play.Run("wait 0.1", "press TEX_START", "wait 2");
+		int[] items = GameManager.getInstance().getItemInGameList();
+		Vector3 claw = GameObject.Find("Claw").transform.position;
+		Play.Run(FormattableString.Invariant($"put {Doll(items[1])} {claw.x} {claw.y} {claw.z - 0.4f}"),
+			FormattableString.Invariant($"put {Doll(items[2])} {claw.x} {claw.y} {claw.z + 0.4f}"),
+			"put " + Doll(items[1]) + " 0 0.5 0", "press BTN_GET", "wait 1");
+		Assert.Equal(5f, catcher.position.y, 1);
 	}
 
 	[Fact]

@@ -77,6 +77,7 @@ public class CRotateEffect {
 	public void SetPos(Rect iPos)
 	{
 		Pos = iPos;
+		SetPosition(new Vector2(iPos.x,iPos.y));
 	}
 	
 	public void Update () 

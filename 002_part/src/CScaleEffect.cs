@@ -72,6 +72,7 @@ public class CScaleEffect {
 	    EffectPos.x = Pos.x - Position.width*0.5f;
 	    EffectPos.y = Pos.y - Position.height*0.5f;
 	    GUI.DrawTexture(CFitScreen.GetFitScreen(EffectPos),Tex);		    
+	    GUI.color = Color.white;
 	}
 	public void Darw(Rect Pos) 
 	{

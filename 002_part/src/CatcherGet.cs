@@ -57,7 +57,7 @@ public class CatcherGet : CEffectEvent
 
 		RegistItem();
 
-		if (Input.GetKeyDown("a"))
+		if (Debug.isDebugBuild && Input.GetKeyDown("a"))
 		{
 			for(int i = 0  ; i < 40 ; i++)
 			{

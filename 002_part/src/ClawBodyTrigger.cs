@@ -3,6 +3,7 @@ using UnityEngine;
 public class ClawBodyTrigger : MonoBehaviour 
 {
 	public GameObject go_Collision;
+	private int nCollision;
 
 	public bool IsCollision()
 	{
@@ -18,6 +19,7 @@ public class ClawBodyTrigger : MonoBehaviour
 		{
 			return;
 		}
+		nCollision++;
 	
 			go_Collision = other.gameObject;
 
@@ -30,6 +32,10 @@ public class ClawBodyTrigger : MonoBehaviour
 			return;
 		}
 		
+		if (--nCollision > 0)
+		{
+			return;
+		}
 			go_Collision = null;
 
 	}

@@ -66,6 +66,10 @@ public class SoundManager : MonoBehaviour {
 	{
 		bIsMute = !bIsMute;
 		SetBGMMute( bIsMute );
+		if( !BGMSource.isPlaying )
+		{
+			PlayBGM();
+		}
 	}
 	public void SetBGMMute( bool bMute )
 	{

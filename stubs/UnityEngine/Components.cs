@@ -61,11 +61,18 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool mute;
 		public bool loop;
+		private AudioClip playClip;
 		private bool playing;
 		private float playStart;
+
+		// A new clip stops the source.
+		public AudioClip clip
+		{
+			get { return playClip; }
+			set { playClip = value; playing = false; }
+		}
 
 		public bool isPlaying
 		{
