@@ -45,12 +45,12 @@ public class Score : CEffectEvent
 	private void Awake()
 	{
 		GameManager gameManager = GameManager.getInstance();
-		ScoreTexList = new Texture[5];
-		ScoreTexList[0] = gameManager.getTexture(TEXTURE.TEX_SCROE_TOTAL);
-		ScoreTexList[1] = gameManager.getTexture(TEXTURE.TEX_SCROE_TOTALGET);
-		ScoreTexList[2] = gameManager.getTexture(TEXTURE.TEX_SCROE_FAILED);
-		ScoreTexList[3] = gameManager.getTexture(TEXTURE.TEX_SCROE_PERCENT);
-		ScoreTexList[4] = gameManager.getTexture(TEXTURE.TEX_SCROE_TREASURES);
+		ScoreTexList = new Texture[(int)TEXT.MAX];
+		ScoreTexList[(int)TEXT.TOTAL] = gameManager.getTexture(TEXTURE.TEX_SCROE_TOTAL);
+		ScoreTexList[(int)TEXT.TOTALGET] = gameManager.getTexture(TEXTURE.TEX_SCROE_TOTALGET);
+		ScoreTexList[(int)TEXT.TOTALFAILED] = gameManager.getTexture(TEXTURE.TEX_SCROE_FAILED);
+		ScoreTexList[(int)TEXT.PERCENT] = gameManager.getTexture(TEXTURE.TEX_SCROE_PERCENT);
+		ScoreTexList[(int)TEXT.TREASURES] = gameManager.getTexture(TEXTURE.TEX_SCROE_TREASURES);
 		BG = gameManager.getTexture(TEXTURE.TEX_SCORE_BG);
 		StyleBack.normal.background = gameManager.getTexture(TEXTURE.BTN_BACK);
 		BGPos = new Rect(0f, 0f, Screen.width, Screen.height);
@@ -67,12 +67,12 @@ public class Score : CEffectEvent
 	private void Start()
 	{
 		go_GameManager = GameObject.FindGameObjectWithTag("GameManager");
-		go_GameManager.GetComponent<GameManager>().EndEffect(base.gameObject);
+		go_GameManager.GetComponent<GameManager>().EndEffect(gameObject);
 		GUIMarquee.Start(false);
 		PlayerDateArray = GameManager.cPlayerInfo.getDataArray();
-		PlayerDateArray[2] = PlayerDateArray[0] - PlayerDateArray[1];
-		PlayerDateArray[4] = getTotalGetNumber();
-		PlayerDateArray[3] = (int)(PlayerDateArray[4] / GameManager.getInstance().getItemList().Length * 100f);
+		PlayerDateArray[(int)TEXT.TOTALFAILED] = PlayerDateArray[(int)TEXT.TOTAL] - PlayerDateArray[(int)TEXT.TOTALGET];
+		PlayerDateArray[(int)TEXT.TREASURES] = getTotalGetNumber();
+		PlayerDateArray[(int)TEXT.PERCENT] = (int)(PlayerDateArray[(int)TEXT.TREASURES] / GameManager.getInstance().getItemList().Length * 100f);
 	}
 
 	private void Update()
@@ -127,16 +127,15 @@ public class Score : CEffectEvent
 
 	private int getTotalGetNumber()
 	{
-		int num = 0;
-		int[] n_ItemNumber = GameManager.n_ItemNumber;
-		foreach (int num2 in n_ItemNumber)
+		int count = 0;
+		foreach (int number in GameManager.n_ItemNumber)
 		{
-			if (num2 != 0)
+			if (number != 0)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	private void OnEffectStartEvent()
