@@ -68,29 +68,29 @@ public class Menu_Button : CEffectEvent
 		GameManager gameManager = GameManager.getInstance();
 		MoneyNumber = new GUIOffset(gameManager.getTexture(TEXTURE.NUMBER_MONEY), 10, 1);
 		tex_background = gameManager.getTexture(TEXTURE.TITLE_BG);
-		Style = new GUIStyle[6];
-		for (int i = 0; i < 6; i++)
+		Style = new GUIStyle[(int)STYTLE.MAX];
+		for (int i = 0; i < (int)STYTLE.MAX; i++)
 		{
 			Style[i] = new GUIStyle();
 		}
-		Style[0].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_START);
-		Style[0].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_START);
-		Style[1].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_COLLECTION);
-		Style[1].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_COLLECTION);
-		Style[2].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_TUTORAIL);
-		Style[2].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_TUTORAIL);
-		Style[3].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_CONFIG);
-		Style[3].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_CONFIG);
-		Style[4].normal.background = gameManager.getTexture(TEXTURE.TITLE_BTN_ABOUT);
-		Style[4].active.background = gameManager.getTexture(TEXTURE.TITLE_BTNDOWN_ABOUT);
-		Style[5].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_SCORE);
-		Style[5].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_SCORE);
+		Style[(int)STYTLE.BTN_START].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_START);
+		Style[(int)STYTLE.BTN_START].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_START);
+		Style[(int)STYTLE.BTN_COLLECTION].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_COLLECTION);
+		Style[(int)STYTLE.BTN_COLLECTION].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_COLLECTION);
+		Style[(int)STYTLE.BTN_TUTORIAL].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_TUTORAIL);
+		Style[(int)STYTLE.BTN_TUTORIAL].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_TUTORAIL);
+		Style[(int)STYTLE.BTN_CONFIG].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_CONFIG);
+		Style[(int)STYTLE.BTN_CONFIG].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_CONFIG);
+		Style[(int)STYTLE.BTN_ABOUT].normal.background = gameManager.getTexture(TEXTURE.TITLE_BTN_ABOUT);
+		Style[(int)STYTLE.BTN_ABOUT].active.background = gameManager.getTexture(TEXTURE.TITLE_BTNDOWN_ABOUT);
+		Style[(int)STYTLE.BTN_SCORE].normal.background = gameManager.getTexture(TEXTURE.TITLE_BUTTON_SCORE);
+		Style[(int)STYTLE.BTN_SCORE].active.background = gameManager.getTexture(TEXTURE.TITLE_BUTTONDOWN_SCORE);
 		StarPos.y = 318f;
 		PositionMarquee_Other = new CMarquee(ref Position_Other, EndPositionMarquee_Other, 20f, 0.2f);
 		for (int j = 0; j < Position_Other.Length; j++)
 		{
-			Position_Other[j].width = Style[0].normal.background.width;
-			Position_Other[j].height = Style[0].normal.background.height;
+			Position_Other[j].width = Style[(int)STYTLE.BTN_START].normal.background.width;
+			Position_Other[j].height = Style[(int)STYTLE.BTN_START].normal.background.height;
 		}
 		StatObj = new CStarEffect[StarPosArray.Length];
 		for (int k = 0; k < StarPosArray.Length; k++)
@@ -105,8 +105,8 @@ public class Menu_Button : CEffectEvent
 		PositionMarquee = new CMarquee(ref Position, EndPositionMarquee, 20f, 0.2f);
 		for (int l = 0; l < Position.Length; l++)
 		{
-			Position[l].width = Style[0].normal.background.width;
-			Position[l].height = Style[0].normal.background.height;
+			Position[l].width = Style[(int)STYTLE.BTN_START].normal.background.width;
+			Position[l].height = Style[(int)STYTLE.BTN_START].normal.background.height;
 		}
 	}
 
@@ -160,19 +160,19 @@ public class Menu_Button : CEffectEvent
 	{
 		GUI.DrawTexture(CFitScreen.GetFitScreen(tex_pos), tex_background);
 		GUI.enabled = !GameManager.IsPause();
-		if (GUI.Button(CFitScreen.GetFitScreen(Position[0]), string.Empty, Style[0]))
+		if (GUI.Button(CFitScreen.GetFitScreen(Position[(int)RECT.BTN_ARCADE]), string.Empty, Style[(int)STYTLE.BTN_START]))
 		{
 			LoadLevel("MainGame", true);
 		}
-		else if (GUI.Button(CFitScreen.GetFitScreen(Position[1]), string.Empty, Style[1]))
+		else if (GUI.Button(CFitScreen.GetFitScreen(Position[(int)RECT.BTN_COLLECTION]), string.Empty, Style[(int)STYTLE.BTN_COLLECTION]))
 		{
 			LoadLevel("Collection", true);
 		}
-		else if (GUI.Button(CFitScreen.GetFitScreen(Position[2]), string.Empty, Style[2]))
+		else if (GUI.Button(CFitScreen.GetFitScreen(Position[(int)RECT.BTN_TUTORIAL]), string.Empty, Style[(int)STYTLE.BTN_TUTORIAL]))
 		{
 			LoadLevel("Tutorail", false);
 		}
-		else if (GUI.Button(CFitScreen.GetFitScreen(Position[3]), string.Empty, Style[3]) || Input.GetKeyDown(KeyCode.Menu))
+		else if (GUI.Button(CFitScreen.GetFitScreen(Position[(int)RECT.BTN_CONFIG]), string.Empty, Style[(int)STYTLE.BTN_CONFIG]) || Input.GetKeyDown(KeyCode.Menu))
 		{
 			if (GameManager.IsPause())
 			{
@@ -181,16 +181,16 @@ public class Menu_Button : CEffectEvent
 			GameConfig.SwitchConfig(true);
 			SoundManager.getInstance().PlaySE(SE.SE_SELECT);
 		}
-		else if (GUI.Button(CFitScreen.GetFitScreen(Position_Other[1]), string.Empty, Style[5]))
+		else if (GUI.Button(CFitScreen.GetFitScreen(Position_Other[(int)RECT.BTN_SCROE]), string.Empty, Style[(int)STYTLE.BTN_SCORE]))
 		{
 			LoadLevel("Score", false);
 		}
-		else if (GUI.Button(CFitScreen.GetFitScreen(Position_Other[0]), string.Empty, Style[4]))
+		else if (GUI.Button(CFitScreen.GetFitScreen(Position_Other[(int)RECT.BTN_ABOUT]), string.Empty, Style[(int)STYTLE.BTN_ABOUT]))
 		{
 			LoadLevel("About", false);
 		}
-		GameManager.Temp_v2.x = MoneyNumber_Pos.x + Position[0].x;
-		GameManager.Temp_v2.y = MoneyNumber_Pos.y + Position[0].y;
+		GameManager.Temp_v2.x = MoneyNumber_Pos.x + Position[(int)RECT.BTN_ARCADE].x;
+		GameManager.Temp_v2.y = MoneyNumber_Pos.y + Position[(int)RECT.BTN_ARCADE].y;
 		MoneyNumber.Darw(GameManager.Money.ToString(), GameManager.Temp_v2, 0f, Alignment.RIGHT);
 		RotNameTex.Darw();
 		for (int i = 0; i < StarPosArray.Length; i++)
