@@ -210,7 +210,7 @@ public class CatcherControl : MonoBehaviour
 		TouchEffect ();
 		transform.position = Position;
 
-		if (((byte_MoveState >> 4) & 0x01) != 0) 
+		if (((byte_MoveState >> (int)MOVESTATE.AUTO) & 0x01) != 0) 
 		{
 			return;
 		}
@@ -291,7 +291,7 @@ public class CatcherControl : MonoBehaviour
 
 	private void TurnLeft()
 	{
-		bool up = (byte)((byte_MoveState >> (int)MOVESTATE.UP)&0x01) == 0x01;
+		bool up = ((byte_MoveState >> (int)MOVESTATE.UP)&0x01) == 0x01;
 		UISwitch(MOVESTATE.UP, false);
 		byte_MoveState = (byte)(byte_MoveState >> 1);
 		UISwitch(MOVESTATE.LEFT, up);
@@ -315,7 +315,7 @@ public class CatcherControl : MonoBehaviour
 			return;
 		}
 
-		if (( ( byte_MoveState >> 4 ) & 0x01 ) != 0 )
+		if (( ( byte_MoveState >> (int)MOVESTATE.AUTO ) & 0x01 ) != 0 )
 		{
 			return;
 		}
@@ -735,16 +735,16 @@ public class CatcherControl : MonoBehaviour
 	{
 		if (other.tag == "CatcherRange" )
 		{
-			byte field = (byte)e_MoveState;
+			byte opposite = (byte)e_MoveState;
 			if((int)e_MoveState >> 1 == 0)
 			{
-				field |= 2;
+				opposite |= 2;
 			}
 			else
 			{
-				field &= 253;
+				opposite &= 253;
 			}
-			UISwitch((MOVESTATE)field, true);
+			UISwitch((MOVESTATE)opposite, true);
 		}
 	}
 	
