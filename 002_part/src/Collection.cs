@@ -92,7 +92,7 @@ public class BingoEffect
     GameManager.Temp_Rect = rect_bingo;
 
     if (scale >= 1.0f)
-        bingo_light.Darw(GameManager.Temp_v2, (int)bingo_lightindex);
+        bingo_light.Darw(GameManager.Temp_v2, bingo_lightindex);
 
     // bg
     GameManager.Temp_Rect.width  = bingo_bg.width * scale;//圖片尺寸*縮放
@@ -301,7 +301,7 @@ public class Collection : CEffectEvent
   void CreateItem()
   {
     int i = 0;
-    byte result = GameManager.getInstance().getItemLockStatus();
+    byte itemlock = GameManager.getInstance().getItemLockStatus();
     while(go_Prefabs.Length>i)
     {
         for(int y=0;y<3;y++)//每頁3x3
@@ -326,7 +326,7 @@ public class Collection : CEffectEvent
             else
                 go.layer = LayerMask.NameToLayer("Item");
             
-            if( ((i-0x04)%9 == 0) && ((result >> (byte)(i / 9) & 1) == 1))
+            if( ((i-0x04)%9 == 0) && ((itemlock >> (i / 9) & 1) == 1))
             {
               GameObject ltem = Instantiate(go_Lock) as GameObject;
               Vector3    itemp = v3_Position;
@@ -399,7 +399,7 @@ public class Collection : CEffectEvent
       {
         CEffect scrp = hit.transform.root.gameObject.GetComponent<CEffect>();
         ((ItemReview)scrp).AddRevirwEvent(DrawBackButton);
-		base.StartCoroutine(scrp.StartEffect(base.gameObject));
+		StartCoroutine(scrp.StartEffect(gameObject));
 		TouchMove.Pause();
 		BG_Mask.SendMessage("OnFadout");
 
@@ -651,11 +651,11 @@ public class Collection : CEffectEvent
         {
             if(isgetOnBonus)
               continue;
-          receivestate|=1<<((pageoffset+i)&31);//first open
+          receivestate|=1<<(pageoffset+i);//first open
           GM.setReceiveState(receivestate);
-          bingocontrol.ActiveEffect((BingoControl.BINGOLINE)i,base.gameObject);
+          bingocontrol.ActiveEffect((BingoControl.BINGOLINE)i,gameObject);
           if(i != 4)
-            base.StartCoroutine(BonusEvent(BONUS_MONEY,0.1f));
+            StartCoroutine(BonusEvent(BONUS_MONEY,0.1f));
           isgetOnBonus = true;
           TouchMove.Pause();
         }
@@ -699,13 +699,13 @@ public class Collection : CEffectEvent
   //煙火
   private void OnBingoControlRequestEffectEnd()
   {
-    bingoeffect.Active(base.gameObject);
+    bingoeffect.Active(gameObject);
     Firework.Active(Vector2.zero,time);
   }
 
   private void OnFireworkEffectEnd()
   {
-    base.StartCoroutine(BonusEvent(1,0.05f));
+    StartCoroutine(BonusEvent(1,0.05f));
   }
 
   private IEnumerator BonusEvent(int inumber,float IntervalTime)
