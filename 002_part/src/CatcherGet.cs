@@ -61,7 +61,7 @@ public class CatcherGet : CEffectEvent
 		{
 			for(int i = 0  ; i < 40 ; i++)
 			{
-				CheckBingo((int)i);
+				CheckBingo(i);
 			}
 		}
 	}

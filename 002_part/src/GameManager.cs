@@ -213,7 +213,7 @@ public class GameManager : MonoBehaviour
 				n_ItemNumber[i] = 0;
 			}
 
-			isitemlock 		 = 255;
+			isitemlock 		 = (byte)LOCKITEM.PAGE_INIT;
 			pageUnlockNumber = 1;
 
 			isbingolock = 0;
@@ -651,7 +651,7 @@ public class GameManager : MonoBehaviour
 
 	public bool isUnLockBingo(int bitoffset)
 	{
-		if( ( isbingolock >> (byte)bitoffset  &  0x01 ) != 0 )
+		if( ( isbingolock >> bitoffset  &  0x01 ) != 0 )
 		{
 			return true;
 		}
@@ -660,7 +660,7 @@ public class GameManager : MonoBehaviour
 
 	public void UnLockBingo(int bitoffset)
 	{
-		isbingolock = isbingolock | ( 0x01 << ( ushort.MaxValue & bitoffset) );
+		isbingolock = isbingolock | ( 0x01 << bitoffset );
 	}
 
 	public void UnLockItemLock(int bitoffset)
