@@ -12,7 +12,7 @@ public class CatcherGet : CEffectEvent
 
 	private SoundManager cSoundManager;
 
-	System.Collections.Queue GetItemQueue;
+	Queue GetItemQueue;
 	bool bReigstItem;
 	private SceneManager scenemanager;
 
@@ -24,7 +24,7 @@ public class CatcherGet : CEffectEvent
 	void Awake()
 	{
 		Instance = this;
-		GetItemQueue = new System.Collections.Queue();
+		GetItemQueue = new Queue();
 		bReigstItem = false;
 		GetTextEffect = GameManager.getInstance().getGetTextEffect();
 	}
